@@ -114,7 +114,7 @@ public class PlayerController : MonoBehaviour
             {
                 for (int i = 0; i <= Enemies.Length - 1; i++)
                 {
-                    if (Enemies[i].gameObject.name == "Enemy")
+                    if (Enemies[i].name == "Enemy")
                     {
                         Enemies[i].GetComponent<Enemy_Controller>().TimetoAlert();
                     }
