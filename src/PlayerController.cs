@@ -84,8 +84,7 @@ public class PlayerController : MonoBehaviour
 
         // This runs every frame. While no EnemyBody is left and kills are below the level total,
         // Call_Next_Wave is called on each frame until a new wave appears.
-        GameObject[] a = GameObject.FindGameObjectsWithTag("EnemyBody");
-        if (a.Length > 0)
+        if (GameObject.FindGameObjectsWithTag("EnemyBody").Length > 0)
         {
 
         }
